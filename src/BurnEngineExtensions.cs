@@ -6,7 +6,6 @@ namespace Elnolin.Sdk.Burning
     using Nero.Framework.Burn.ViewModel;
     using Elnolin.Sdk.Converters;
     using Elnolin.Sdk.Localizations;
-    using Elnolin.Sdk.Resources;
 
     /// <summary>
     /// Extension helpers that classify drives and inserted discs by matching MediaType against the
