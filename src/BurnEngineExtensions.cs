@@ -358,7 +358,7 @@ namespace Elnolin.Sdk.Burning
             ulong totalSeconds = (ulong)mmSs.minutes * 60 + (ulong)mmSs.seconds;
             // Converts playing time to 16-bit stereo 44.1 kHz PCM bytes. For example, 80 min 0 s
             // is 4800 s, and 4800 × 176400 = 846,720,000 bytes.
-            return 44100 * 2 * 2 * totalSeconds;
+            return FileSizeToAudioCDMinutesConverter.BytesPerSecond * totalSeconds;
         }
 
         /// <summary>

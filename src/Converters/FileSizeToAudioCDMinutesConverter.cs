@@ -10,7 +10,7 @@ namespace Elnolin.Sdk.Converters
         /// <summary>
         /// Bytes of 16-bit stereo 44.1 kHz PCM in one second.
         /// </summary>
-        private const ulong BytesPerSecond = 44100 * 2 * 2;
+        internal const ulong BytesPerSecond = 44100 * 2 * 2;
 
         /// <summary>
         /// Converts a byte count to playing time, whole seconds rounded down.
